@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using MODEL;
+using PublicControl = MODEL.PublicControl;
 using System.Windows.Forms;
 using System.Reflection;
 namespace DAL

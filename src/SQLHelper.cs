@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Configuration;
 using System.Windows.Forms;
 using MODEL;
+using PublicControl = MODEL.PublicControl;
 namespace DAL
 {
     /// <summary>

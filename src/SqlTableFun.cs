@@ -13,27 +13,4 @@ namespace DAL
     }
 
     #endregion
-
-    #region 数据库操作类型的枚举型
-
-    /// <summary>
-    /// 数据库操作类型的枚举型
-    /// </summary>
-    public enum SqlCommandOptEnum
-    {
-        /// <summary>
-        /// 插入
-        /// </summary>
-        InsertOpt,
-        /// <summary>
-        /// 更新
-        /// </summary>
-        UpdateOpt,
-        /// <summary>
-        /// 删除
-        /// </summary>
-        DeleteOpt
-    };
-
-    #endregion
 }
