@@ -147,7 +147,7 @@ namespace DAL
             sqlParmCollection.Add(new SqlParameter("@Balance_Currency", DbType.AnsiString));
             sqlParmCollection["@Balance_Currency"].SourceColumn = "Balance_Currency";
 
-            sqlParmCollection.Add(new SqlParameter("@Exchange_Rate", DbType.Decimal));
+            sqlParmCollection.Add(new SqlParameter("@Exchange_Rate", DbType.Guid ));
             sqlParmCollection["@Exchange_Rate"].SourceColumn = "Exchange_Rate";
 
             sqlParmCollection.Add(new SqlParameter("@Rate_Date", DbType.AnsiString ));
@@ -188,7 +188,7 @@ namespace DAL
             sqlParmCollection.Add(new SqlParameter("@Balance_Currency", DbType.AnsiString));
             sqlParmCollection["@Balance_Currency"].SourceColumn = "Balance_Currency";
 
-            sqlParmCollection.Add(new SqlParameter("@Exchange_Rate", DbType.Decimal));
+            sqlParmCollection.Add(new SqlParameter("@Exchange_Rate", DbType.Guid));
             sqlParmCollection["@Exchange_Rate"].SourceColumn = "Exchange_Rate";
 
             sqlParmCollection.Add(new SqlParameter("@Rate_Date", DbType.AnsiString ));

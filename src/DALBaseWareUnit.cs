@@ -100,7 +100,7 @@ namespace DAL
         public void AddParameter_Delete(SqlCommand sqlComandDelete)
         {
             SqlParameterCollection sqlParameterC = sqlComandDelete.Parameters;
-            sqlParameterC.Add(new SqlParameter("@Unit_Code", DbType.AnsiString));
+            sqlParameterC.Add(new SqlParameter("@Unit_Code", DbType.Guid));
             sqlParameterC["@Unit_Code"].SourceColumn = "Unit_Code";
         }
         /// <summary>
@@ -110,7 +110,7 @@ namespace DAL
         public void AddParameter_Insert(SqlCommand sqlComandInsert)
         {
             SqlParameterCollection sqlParameterC = sqlComandInsert.Parameters;
-            sqlParameterC.Add(new SqlParameter("@CIQCode", DbType.AnsiString));
+            sqlParameterC.Add(new SqlParameter("@CIQCode", DbType.Guid));
             sqlParameterC["@CIQCode"].SourceColumn = "CIQCode";
             sqlParameterC.Add(new SqlParameter("@Unit_Name", DbType.AnsiString));
             sqlParameterC["@Unit_Name"].SourceColumn = "Unit_Name";
@@ -124,7 +124,7 @@ namespace DAL
         public void AddParameter_Update(SqlCommand sqlComandUpdate)
         {
             SqlParameterCollection sqlParameterC = sqlComandUpdate.Parameters;
-            sqlParameterC.Add(new SqlParameter("@CIQCode", DbType.AnsiString));
+            sqlParameterC.Add(new SqlParameter("@CIQCode", DbType.Guid));
             sqlParameterC["@CIQCode"].SourceColumn = "CIQCode";
             sqlParameterC.Add(new SqlParameter("@Unit_Name", DbType.AnsiString));
             sqlParameterC["@Unit_Name"].SourceColumn = "Unit_Name";
