@@ -232,9 +232,7 @@ namespace SqlServer
         /// </summary>
         public static SqlType FromDeclared(string declared, IEnumerable<object> values)
         {
-            string d = (declared ?? "").ToLowerInvariant();
-            Match ps = Regex.Match(d, @"\((\d+)\s*(?:,\s*(\d+))?\)");
-            switch (Regex.Match(d, @"^\w*").Value)
+            switch (Regex.Match((declared ?? "").ToLowerInvariant(), @"^\w*").Value)
             {
                 case "bigint":
                     return new SqlType { Id = 0x26, Length = 8 };
@@ -249,13 +247,9 @@ namespace SqlServer
                 case "decimal":
                 case "numeric":
                 case "money":
-                    return new SqlType
-                    {
-                        Id = 0x6A,
-                        Length = 17,
-                        Precision = (byte)(ps.Success ? int.Parse(ps.Groups[1].Value) : d == "money" ? 19 : 18),
-                        Scale = (byte)(ps.Groups[2].Success ? int.Parse(ps.Groups[2].Value) : d == "money" ? 4 : 0)
-                    };
+                    // SQLite 不给出声明的精度与小数位:精度取 38,小数位取各值中最多的
+                    int scale = values.Where(v => v != null).Select(v => decimal.GetBits(System.Convert.ToDecimal(v, Inv))[3] >> 16 & 0xFF).DefaultIfEmpty(0).Max();
+                    return new SqlType { Id = 0x6A, Length = 17, Precision = 38, Scale = (byte)scale };
                 case "float":
                 case "real":
                     return new SqlType { Id = 0x6D, Length = 8 };
