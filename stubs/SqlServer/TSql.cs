@@ -404,6 +404,7 @@ namespace SqlServer
                 }
                 else if ((c == 'N' || c == 'n') && next == '\'' && (i == 0 || !char.IsLetterOrDigit(text[i - 1]) && text[i - 1] != '_'))
                 {
+                    // N'...' 写成 '...'
                 }
                 else if (c == ';')
                 {
