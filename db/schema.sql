@@ -476,10 +476,11 @@ BEGIN
 END
 GO
 CREATE PROCEDURE P_baseTrans_RegisterVehicleType_Update
-    @RegisterVehicleType varchar(50)
+    @RegisterVehicleType varchar(50),
+    @LineType varchar(50)
 AS
 BEGIN
-    UPDATE T_baseTrans_RegisterVehicleType SET RegisterVehicleType = @RegisterVehicleType WHERE RegisterVehicleType = @RegisterVehicleType;
+    UPDATE T_baseTrans_RegisterVehicleType SET LineType = @LineType WHERE RegisterVehicleType = @RegisterVehicleType;
 END
 GO
 CREATE PROCEDURE P_baseTrans_RegisterVehicleType_Delete

@@ -238,6 +238,7 @@ namespace DAL
                     if (sqlConn.State != System.Data.ConnectionState.Open)
                         sqlConn.Open();
                     sqlTran = sqlConn.BeginTransaction();
+                    using (sqlConn)
                     using (sqlTran)
                     {
                         //先删除一遍用户的权限，再进行增加操作
@@ -246,12 +247,14 @@ namespace DAL
                             SqlCommand sqlCommand = new SqlCommand();
                             sqlCommand.CommandText = "P_sysUserFormPower_Delete";
                             sqlCommand.CommandType = CommandType.StoredProcedure;
+                            sqlCommand.Connection = sqlConn;
+                            sqlCommand.Transaction = sqlTran;
                             foreach (SqlParameter sqlParameter in new SqlParameter[]{
                             new SqlParameter("@User_Name",UpdatedDataSet.T_sysUserFormPower.Rows[0][1])})
                             {
                                 sqlCommand.Parameters.Add(sqlParameter);
                             }
-                            ds = DALL.SelectDataSet(sqlCommand, new string[] { "T_sysUserFormPower" });
+                            new SqlDataAdapter(sqlCommand).Fill(ds);
                         }
 
                         #region  //增加用户窗体权限
@@ -264,6 +267,8 @@ namespace DAL
                                 SqlCommand sqlCommand1 = new SqlCommand();
                                 sqlCommand1.CommandText = "P_sysUserFormPower_ADD";
                                 sqlCommand1.CommandType = CommandType.StoredProcedure;
+                                sqlCommand1.Connection = sqlConn;
+                                sqlCommand1.Transaction = sqlTran;
                                 foreach (SqlParameter sqlParameter in new SqlParameter[]{
                             new SqlParameter("@User_Name",UpdatedDataSet.T_sysUserFormPower.Rows[i][1].ToString()) ,
                             new SqlParameter("@Form_Code",UpdatedDataSet.T_sysUserFormPower.Rows[i][2].ToString()) ,
@@ -277,7 +282,7 @@ namespace DAL
                                 {
                                     sqlCommand1.Parameters.Add(sqlParameter);
                                 }
-                                ds1 = DALL.SelectDataSet(sqlCommand1, new string[] { "T_sysUserFormPower" });
+                                new SqlDataAdapter(sqlCommand1).Fill(ds1);
                             }
                         }
                         #endregion

@@ -120,6 +120,9 @@ namespace DAL
 
             sqlParmCollection.Add(new SqlParameter("@RegisterVehicleType", DbType.AnsiString));
             sqlParmCollection["@RegisterVehicleType"].SourceColumn = "RegisterVehicleType";
+
+            sqlParmCollection.Add(new SqlParameter("@LineType", DbType.AnsiString));
+            sqlParmCollection["@LineType"].SourceColumn = "LineType";
         }
         #endregion
     }

@@ -119,7 +119,7 @@ namespace DAL
             catch (Exception e)
             {
                 tran.Rollback();
-                throw new Exception(e.Message);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -276,7 +276,7 @@ namespace DAL
                         {
                             sqlConn.Close();
                         }
-                        throw new Exception(ex.Message);
+                        throw new Exception(ex.Message, ex);
                     }
                 }//End of using (SqlDataAdapter sqlAdp = new SqlDataAdapter())
                 return ds;
@@ -319,7 +319,7 @@ namespace DAL
                         {
                             sqlConn.Close();
                         }
-                        throw new Exception(ex.Message);
+                        throw new Exception(ex.Message, ex);
                     }
                 }//End of using (SqlDataAdapter sqlAdp = new SqlDataAdapter())
                 return ds;
@@ -352,7 +352,7 @@ namespace DAL
                 catch (Exception ex)
                 {
                     tran.Rollback();
-                    throw new Exception(ex.Message);
+                    throw new Exception(ex.Message, ex);
                 }
                 finally
                 {
@@ -398,7 +398,7 @@ namespace DAL
                 catch (Exception ex)
                 {
                     tran.Rollback();
-                    throw new Exception(ex.Message);
+                    throw new Exception(ex.Message, ex);
                 }
                 finally
                 {
@@ -473,8 +473,8 @@ namespace DAL
                     if (sqlConn != null && sqlConn.State != ConnectionState.Open)
                     {
                         sqlConn.Open();
-                        sqlComm.Connection = sqlConn;
                     }
+                    sqlComm.Connection = sqlConn;
                 }
                 object val = sqlComm.ExecuteScalar();
                 if (val != null)
@@ -572,7 +572,7 @@ namespace DAL
                 {
                     sqlConn.Close();
                 }
-                throw new Exception(ex.Message);
+                throw new Exception(ex.Message, ex);
             }
             return outDS;
         }

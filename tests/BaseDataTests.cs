@@ -129,9 +129,9 @@ namespace DAL.Tests
             DALRegisterVehicleType dal = new DALRegisterVehicleType();
             DataRow[] rows = CommonClassTests.SaveCycle(dal.SelectRegisterVehicleType, ds => Assert.Null(dal.UpdateRegisterVehicleType(ds)),
                 "T_baseTrans_RegisterVehicleType", "RegisterVehicleType like 'J15%'", "RegisterVehicleType",
-                new object[] { "J15A", "干线" }, new object[] { "J15B", "支线" }, row => row["LineType"] = "不变");
+                new object[] { "J15A", "干线" }, new object[] { "J15B", "支线" }, row => row["LineType"] = "城际");
             Assert.Single(rows);
-            Assert.Equal(new object[] { "J15A", "干线" }, rows[0].ItemArray);
+            Assert.Equal(new object[] { "J15A", "城际" }, rows[0].ItemArray);
         }
     }
 }

@@ -101,7 +101,9 @@ namespace DAL.Tests
 
             parameter.IntPageIndex = 1;
             parameter.StrDsTablename = "地区";
-            Assert.Equal("J2-地区5", new SQLHelper().SelectPagination(parameter).Tables["地区"].Rows[0]["AreaName"]);
+            SQLHelper helper = new SQLHelper();
+            helper.GetSqlConnection().Open();
+            Assert.Equal("J2-地区5", helper.SelectPagination(parameter).Tables["地区"].Rows[0]["AreaName"]);
 
             parameter.StrSqlSelectCondition = "WHERE AreaName = 'J2-无'";
             DataSet none = common.SelectPagination(parameter);

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Globalization;
+using System.Threading;
 using DAL;
 using MODEL;
 using MODEL.PublicControl;
@@ -36,6 +38,15 @@ namespace DAL.Tests
             DataTable powers = dal.SelectUserFormPowerInfo(new InputSelectParameter { StrSqlSelectCondition = " AND User_Name = 'J5用户'" }).Tables["T_sysUserFormPower"];
             Assert.Single(powers.Rows);
             Assert.Equal("第三窗体", powers.Rows[0]["Form_Name"]);
+
+            // 英国区域下 14 日的日期文本服务器不认,增加失败:先删的旧权限随事务回滚
+            ds = new DataSetSystemPower();
+            ds.T_sysUserFormPower.Rows.Add(null, "J5用户", "J5I", "第四窗体", "Add", "C1", "S1", "管理员", new DateTime(2026, 12, 14));
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+            try { Assert.ThrowsAny<Exception>(() => dal.UpdateUserPowerInfo(ds)); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.Equal("第三窗体", dal.UserFormPowerInfo("J5用户").T_sysUserFormPower.Rows[0]["Form_Name"]);
 
             ds = new DataSetSystemPower();
             ds.T_sysUserFormPower.Rows.Add(null, "J5用户", "", "", "", "", "", "", DateTime.Now);
