@@ -27,7 +27,7 @@ namespace DAL
         {
             try
             {
-                DataSet rtnDateSet = new DataSet();
+                DataSet rtnDataSet = new DataSet();
                 SqlCommand sqlComSelect = new SqlCommand();
                 // Ordering by RowID keeps the list order stable between loads.
                 sqlComSelect.CommandText = @"select * from T_baseTrans_Type ORDER BY RowID";
@@ -35,8 +35,8 @@ namespace DAL
                 // The table name must be T_baseTrans_Type so the result can later merge into the
                 // typed DataSet in UpdateBaseTransType.
                 string[] dtName = { "T_baseTrans_Type" };
-                rtnDateSet = DALL.SelectDataSet(sqlComSelect, dtName);
-                return rtnDateSet;
+                rtnDataSet = DALL.SelectDataSet(sqlComSelect, dtName);
+                return rtnDataSet;
             }
             catch (Exception ex)
             {

@@ -83,7 +83,7 @@ namespace DAL
             switch (optType)
             {
                 case SqlCommandOptEnum.InsertOpt:
-                    AddParameter_Insert(objSqlCommand); ;
+                    AddParameter_Insert(objSqlCommand);
                     break;
                 case SqlCommandOptEnum.UpdateOpt:
                     AddParameter_Update(objSqlCommand);
