@@ -7,18 +7,18 @@ using Xunit;
 namespace DAL.Tests
 {
     /// <summary>
-    /// J7–J15:基础档案的查询与增、改、删(经 SQL Server 替身)
+    /// 基础档案的查询与增、改、删(经 SQL Server 替身)
     /// </summary>
     public class BaseDataTests
     {
         [Fact]
-        public void J7_InvoiceBalanceSubjects_AreSaved()
+        public void InvoiceBalanceSubjects_AreSaved()
         {
             DALInvoiceBalanceSubject_Info dal = new DALInvoiceBalanceSubject_Info();
             Guid group = Guid.NewGuid();
             DataRow[] rows = CommonClassTests.SaveCycle(dal.SelectSubjectInfo, ds => Assert.Null(dal.UpdateSubjectInfo(ds)),
-                "T_baseInvoiceBalanceSubject_Info", "ItemDesc like 'J7%'", "ItemDesc",
-                new object[] { null, group, "差价科目", "J7甲" }, new object[] { null, group, "差价科目", "J7乙" },
+                "T_baseInvoiceBalanceSubject_Info", "ItemDesc like 'Subject%'", "ItemDesc",
+                new object[] { null, group, "差价科目", "Subject甲" }, new object[] { null, group, "差价科目", "Subject乙" },
                 row => row["GroupName"] = "预结科目");
             Assert.Single(rows);
             Assert.Equal(group, rows[0]["GroupCode"]);
@@ -26,112 +26,112 @@ namespace DAL.Tests
         }
 
         [Fact]
-        public void J8_BusinessAreas_AreSaved()
+        public void BusinessAreas_AreSaved()
         {
             DALBusinessArea dal = new DALBusinessArea();
             DataRow[] rows = CommonClassTests.SaveCycle(() => dal.ExecuteDataSet("select * from T_BusinessArea", "T_BusinessArea"),
-                ds => Assert.True(dal.UpdateBusinessArea(ds)), "T_BusinessArea", "AreaName like 'J8%'", "AreaName",
-                new object[] { null, "J8华北" }, new object[] { null, "J8华南" }, row => row["AreaName"] = "J8东北");
+                ds => Assert.True(dal.UpdateBusinessArea(ds)), "T_BusinessArea", "AreaName like 'Area%'", "AreaName",
+                new object[] { null, "Area华北" }, new object[] { null, "Area华南" }, row => row["AreaName"] = "Area东北");
             Assert.Single(rows);
-            Assert.Equal("J8东北", rows[0]["AreaName"]);
+            Assert.Equal("Area东北", rows[0]["AreaName"]);
         }
 
         [Fact]
-        public void J9_CurrencyTypes_AreSaved()
+        public void CurrencyTypes_AreSaved()
         {
             DALCurrencyType dal = new DALCurrencyType();
             DataRow[] rows = CommonClassTests.SaveCycle(dal.SelectCurrencyType, ds => Assert.Null(dal.UpdateCurrencyType(ds)),
-                "T_baseBalance_CurrencyType", "Currency_Sign like 'J9%'", "Currency_Sign",
-                new object[] { "J9A", "美元", "502" }, new object[] { "J9B", "欧元", "300" }, row => row["Currency_Type_Name"] = "美金");
+                "T_baseBalance_CurrencyType", "Currency_Sign like 'Currency%'", "Currency_Sign",
+                new object[] { "CurrencyA", "美元", "502" }, new object[] { "CurrencyB", "欧元", "300" }, row => row["Currency_Type_Name"] = "美金");
             Assert.Single(rows);
             Assert.Equal("美金", rows[0]["Currency_Type_Name"]);
-            Assert.Single(new DALBalanceExchangeRate().SelectCurrencyType().Tables["T_baseBalance_CurrencyType"].Select("Currency_Sign = 'J9A'"));
+            Assert.Single(new DALBalanceExchangeRate().SelectCurrencyType().Tables["T_baseBalance_CurrencyType"].Select("Currency_Sign = 'CurrencyA'"));
         }
 
         [Fact]
-        public void J10_ExchangeRates_AreSaved()
+        public void ExchangeRates_AreSaved()
         {
             DALBalanceExchangeRate dal = new DALBalanceExchangeRate();
             DateTime day = new DateTime(2024, 3, 1);
-            DataRow[] rows = CommonClassTests.SaveCycle(() => dal.SelectExchangeRate(" AND Recorder = 'J10'"), ds => Assert.Null(dal.UpdateExchangeRate(ds)),
+            DataRow[] rows = CommonClassTests.SaveCycle(() => dal.SelectExchangeRate(" AND Recorder = 'Rate'"), ds => Assert.Null(dal.UpdateExchangeRate(ds)),
                 "T_baseBalanceExchange_Rate", "", "Rate_Date",
-                new object[] { Guid.NewGuid(), "USD", "CNY", 7.1m, "2024-03", "C1", "S1", "J10", day, "王五", day, day },
-                new object[] { Guid.NewGuid(), "EUR", "CNY", 7.8m, "2024-04", "C1", "S1", "J10", day, "王五", day, day },
+                new object[] { Guid.NewGuid(), "USD", "CNY", 7.1m, "2024-03", "C1", "S1", "Rate", day, "王五", day, day },
+                new object[] { Guid.NewGuid(), "EUR", "CNY", 7.8m, "2024-04", "C1", "S1", "Rate", day, "王五", day, day },
                 row => row["Exchange_Rate"] = 7.2345m);
             Assert.Single(rows);
             Assert.Equal(7.2345m, rows[0]["Exchange_Rate"]);
             Assert.Equal(day, rows[0]["Rate_Day"]);
-            Assert.Single(dal.SelectExchangeRate(null).Tables["T_baseBalanceExchange_Rate"].Select("Recorder = 'J10'"));
+            Assert.Single(dal.SelectExchangeRate(null).Tables["T_baseBalanceExchange_Rate"].Select("Recorder = 'Rate'"));
         }
 
         [Fact]
-        public void J11_AddressRecords_AreAddedChangedListedAndDeleted()
+        public void AddressRecords_AreAddedChangedListedAndDeleted()
         {
             DALBaseAddressInfo dal = new DALBaseAddressInfo();
-            Assert.False(dal.Exists("J11A"));
+            Assert.False(dal.Exists("AddrA"));
             DataSet ds = dal.GetList("1=0");
             DataTable table = ds.Tables[0];
             table.TableName = "TB_BaseAddressInfo";
-            table.Rows.Add("J11A", "001", 1, "北京", "110000", "华北", "北方", "城市", 1, "BJ", "S1");
+            table.Rows.Add("AddrA", "001", 1, "北京", "110000", "华北", "北方", "城市", 1, "BJ", "S1");
             dal.Add(ds);
-            dal.AddByDataRow(table.Rows.Add("J11B", "002", 2, "天津", "120000", "华北", "北方", "城市", 1, "TJ", "S2"));
-            Assert.True(dal.Exists("J11A"));
+            dal.AddByDataRow(table.Rows.Add("AddrB", "002", 2, "天津", "120000", "华北", "北方", "城市", 1, "TJ", "S2"));
+            Assert.True(dal.Exists("AddrA"));
 
             table.Rows[0]["Addr_Name"] = "北京市";
             Assert.True(dal.Update(table.Rows[0]));
-            Assert.Equal("北京市", dal.GetList("Addr_Code = 'J11A'").Tables[0].Rows[0]["Addr_Name"]);
-            Assert.Equal(2, dal.GetList("Addr_Code like 'J11%'").Tables[0].Rows.Count);
-            DataTable top = dal.GetList(1, "Addr_Code like 'J11%'", "Sort_Num desc").Tables[0];
-            Assert.Equal("J11B", Assert.Single(top.Rows.Cast<DataRow>())["Addr_Code"]);
+            Assert.Equal("北京市", dal.GetList("Addr_Code = 'AddrA'").Tables[0].Rows[0]["Addr_Name"]);
+            Assert.Equal(2, dal.GetList("Addr_Code like 'Addr%'").Tables[0].Rows.Count);
+            DataTable top = dal.GetList(1, "Addr_Code like 'Addr%'", "Sort_Num desc").Tables[0];
+            Assert.Equal("AddrB", Assert.Single(top.Rows.Cast<DataRow>())["Addr_Code"]);
 
-            Assert.True(dal.Delete("J11A"));
-            Assert.False(dal.Delete("J11A"));
-            Assert.False(dal.Exists("J11A"));
+            Assert.True(dal.Delete("AddrA"));
+            Assert.False(dal.Delete("AddrA"));
+            Assert.False(dal.Exists("AddrA"));
         }
 
         [Fact]
-        public void J12_TransferTypes_AreSaved()
+        public void TransferTypes_AreSaved()
         {
             DALBaseTransType dal = new DALBaseTransType();
             DataRow[] rows = CommonClassTests.SaveCycle(dal.SelectBaseTransType, ds => Assert.Null(dal.UpdateBaseTransType(ds)),
-                "T_baseTrans_Type", "Trans_Style = 'J12'", "Trans_Model",
-                new object[] { null, "J12", "A调入", "入库" }, new object[] { null, "J12", "B调出", "出库" }, row => row["Trans_Type"] = "移库");
+                "T_baseTrans_Type", "Trans_Style = 'Trans'", "Trans_Model",
+                new object[] { null, "Trans", "A调入", "入库" }, new object[] { null, "Trans", "B调出", "出库" }, row => row["Trans_Type"] = "移库");
             Assert.Single(rows);
             Assert.Equal("移库", rows[0]["Trans_Type"]);
         }
 
         [Fact]
-        public void J13_Units_AreSaved()
+        public void Units_AreSaved()
         {
             DALBaseWareUnit dal = new DALBaseWareUnit();
             DataRow[] rows = CommonClassTests.SaveCycle(dal.SelectBaseUnit, ds => Assert.Null(dal.UpdateBaseWareUnit(ds)),
-                "T_base_Unit", "Unit_Code like 'J13%'", "Unit_Code",
-                new object[] { "J13A", "千克", "035" }, new object[] { "J13B", "吨", "KGM" }, row => row["CIQCode"] = "036");
+                "T_base_Unit", "Unit_Code like 'Unit%'", "Unit_Code",
+                new object[] { "UnitA", "千克", "035" }, new object[] { "UnitB", "吨", "KGM" }, row => row["CIQCode"] = "036");
             Assert.Single(rows);
-            Assert.Equal(new object[] { "J13A", "千克", "036" }, rows[0].ItemArray);
+            Assert.Equal(new object[] { "UnitA", "千克", "036" }, rows[0].ItemArray);
         }
 
         [Fact]
-        public void J14_CustomerBillTypes_AreSaved()
+        public void CustomerBillTypes_AreSaved()
         {
             DALCustBillType dal = new DALCustBillType();
             DataRow[] rows = CommonClassTests.SaveCycle(dal.SelectCustBillType, ds => Assert.Null(dal.UpdateCustBillType(ds)),
-                "T_baseCust_CustBillType", "Recorder = 'J14'", "CustBillType",
-                new object[] { null, "J14普通发票", "C1", "S1", "J14", DateTime.Now }, new object[] { null, "J14专用发票", "C1", "S1", "J14", DateTime.Now },
-                row => row["CustBillType"] = "J14电子发票");
+                "T_baseCust_CustBillType", "Recorder = 'Bill'", "CustBillType",
+                new object[] { null, "Bill普通发票", "C1", "S1", "Bill", DateTime.Now }, new object[] { null, "Bill专用发票", "C1", "S1", "Bill", DateTime.Now },
+                row => row["CustBillType"] = "Bill电子发票");
             Assert.Single(rows);
-            Assert.Equal("J14电子发票", rows[0]["CustBillType"]);
+            Assert.Equal("Bill电子发票", rows[0]["CustBillType"]);
         }
 
         [Fact]
-        public void J15_RegisteredVehicleTypes_AreSaved()
+        public void RegisteredVehicleTypes_AreSaved()
         {
             DALRegisterVehicleType dal = new DALRegisterVehicleType();
             DataRow[] rows = CommonClassTests.SaveCycle(dal.SelectRegisterVehicleType, ds => Assert.Null(dal.UpdateRegisterVehicleType(ds)),
-                "T_baseTrans_RegisterVehicleType", "RegisterVehicleType like 'J15%'", "RegisterVehicleType",
-                new object[] { "J15A", "干线" }, new object[] { "J15B", "支线" }, row => row["LineType"] = "城际");
+                "T_baseTrans_RegisterVehicleType", "RegisterVehicleType like 'Vehicle%'", "RegisterVehicleType",
+                new object[] { "VehicleA", "干线" }, new object[] { "VehicleB", "支线" }, row => row["LineType"] = "城际");
             Assert.Single(rows);
-            Assert.Equal(new object[] { "J15A", "城际" }, rows[0].ItemArray);
+            Assert.Equal(new object[] { "VehicleA", "城际" }, rows[0].ItemArray);
         }
     }
 }

@@ -10,7 +10,7 @@ using Xunit;
 namespace DAL.Tests
 {
     /// <summary>
-    /// J1–J4:CommonClass 的即席 SQL、分页与城市查询,以及它们的错误路径(经 SQL Server 替身)
+    /// CommonClass 的即席 SQL、分页与城市查询,以及它们的错误路径(经 SQL Server 替身)
     /// </summary>
     public class CommonClassTests
     {
@@ -38,32 +38,32 @@ namespace DAL.Tests
         }
 
         [Fact]
-        public void J1_AdHocSql_QueriesCommandsAndAdapterSave()
+        public void AdHocSql_QueriesCommandsAndAdapterSave()
         {
-            Assert.Equal(2, common.excsql("insert into T_sysFormPower values ('J1A', '表单甲', ''); insert into T_sysFormPower values ('J1B', '表单乙', '')", CommandType.Text));
+            Assert.Equal(2, common.excsql("insert into T_sysFormPower values ('AdHocA', '表单甲', ''); insert into T_sysFormPower values ('AdHocB', '表单乙', '')", CommandType.Text));
 
-            DataSet ds = common.GetDataSetbysql("select * from T_sysFormPower where Form_Code like 'J1%' order by Form_Code");
+            DataSet ds = common.GetDataSetbysql("select * from T_sysFormPower where Form_Code like 'AdHoc%' order by Form_Code");
             Assert.Equal("表单甲", ds.Tables["table"].Rows[0]["Form_Name"]);
 
-            ds = common.ExecuteDataSet(new[] { "select * from T_sysFormPower where Form_Code = 'J1A'", "select * from T_sysFormPower where Form_Code = 'J1B'" },
+            ds = common.ExecuteDataSet(new[] { "select * from T_sysFormPower where Form_Code = 'AdHocA'", "select * from T_sysFormPower where Form_Code = 'AdHocB'" },
                                        new[] { "A", "B" });
             Assert.Equal("表单乙", ds.Tables["B"].Rows[0]["Form_Name"]);
 
             SqlCommand update = new SqlCommand("update T_sysFormPower set Form_Name = @name where Form_Code = @code");
             update.Parameters.Add("@name", SqlDbType.VarChar, 50).Value = "表单丙";
-            update.Parameters.Add("@code", SqlDbType.VarChar, 50).Value = "J1A";
+            update.Parameters.Add("@code", SqlDbType.VarChar, 50).Value = "AdHocA";
             Assert.Equal(1, common.ExecuteNonQuery(update));
-            Assert.Equal(1, common.DBUpdate(new SqlCommand("delete from T_sysFormPower where Form_Code = 'J1B'")));
+            Assert.Equal(1, common.DBUpdate(new SqlCommand("delete from T_sysFormPower where Form_Code = 'AdHocB'")));
 
-            common.excsql("insert into T_baseAttem_Area values ('J1区', '丙市')", CommandType.Text);
+            common.excsql("insert into T_baseAttem_Area values ('AdHoc区', '丙市')", CommandType.Text);
             SqlCommand city = new SqlCommand("P_baseAttem_Area_SlectCityName") { CommandType = CommandType.StoredProcedure };
             city.Parameters.Add(new SqlParameter("@rst", SqlDbType.VarChar, 100) { Direction = ParameterDirection.Output });
-            city.Parameters.AddWithValue("@Area_Name", "J1区");
+            city.Parameters.AddWithValue("@Area_Name", "AdHoc区");
             Assert.Equal("丙市", common.DBUpdate(city, "@rst"));
 
-            DataTable forms = common.ExecuteDataSet("select * from T_sysFormPower where Form_Code like 'J1%'", "T_sysFormPower").Tables[0];
+            DataTable forms = common.ExecuteDataSet("select * from T_sysFormPower where Form_Code like 'AdHoc%'", "T_sysFormPower").Tables[0];
             forms.Rows[0]["Form_Name"] = "表单丁";
-            forms.Rows.Add("J1C", "表单戊", "");
+            forms.Rows.Add("AdHocC", "表单戊", "");
             SqlCommand insert = new SqlCommand("insert into T_sysFormPower (Form_Code, Form_Name) values (@Form_Code, @Form_Name)");
             insert.Parameters.Add("@Form_Code", SqlDbType.VarChar, 50, "Form_Code");
             insert.Parameters.Add("@Form_Name", SqlDbType.VarChar, 50, "Form_Name");
@@ -72,20 +72,20 @@ namespace DAL.Tests
             change.Parameters.Add("@Form_Code", SqlDbType.VarChar, 50, "Form_Code");
             Assert.True(common.DBUpdate(forms, insert, change, null));
 
-            DataTable saved = common.GetDataSetbysql("select Form_Name from T_sysFormPower where Form_Code like 'J1%' order by Form_Code").Tables[0];
+            DataTable saved = common.GetDataSetbysql("select Form_Name from T_sysFormPower where Form_Code like 'AdHoc%' order by Form_Code").Tables[0];
             Assert.Equal(new object[] { "表单丁", "表单戊" }, new[] { saved.Rows[0][0], saved.Rows[1][0] });
         }
 
         [Fact]
-        public void J2_SelectPagination_CountsClampsAndReturnsEmptyTable()
+        public void SelectPagination_CountsClampsAndReturnsEmptyTable()
         {
             for (int i = 1; i <= 5; i++)
-                common.excsql("insert into T_BusinessArea (AreaName) values ('J2-地区" + i + "')", CommandType.Text);
+                common.excsql("insert into T_BusinessArea (AreaName) values ('Pagination-地区" + i + "')", CommandType.Text);
 
             SelectPaginationParameter parameter = new SelectPaginationParameter
             {
                 StrTableName = "T_BusinessArea",
-                StrSqlSelectCondition = "AreaName like 'J2-%'",
+                StrSqlSelectCondition = "AreaName like 'Pagination-%'",
                 StrOrderField = "AreaName",
                 IntOrderType = 1,
                 IntPageSize = 2,
@@ -97,25 +97,25 @@ namespace DAL.Tests
             DataTable page = ds.Tables["T_BusinessArea"];
             Assert.Equal("5", page.Rows[0].RowError);
             Assert.Single(page.Rows);
-            Assert.Equal("J2-地区1", page.Rows[0]["AreaName"]);
+            Assert.Equal("Pagination-地区1", page.Rows[0]["AreaName"]);
 
             parameter.IntPageIndex = 1;
             parameter.StrDsTablename = "地区";
             SQLHelper helper = new SQLHelper();
             helper.GetSqlConnection().Open();
-            Assert.Equal("J2-地区5", helper.SelectPagination(parameter).Tables["地区"].Rows[0]["AreaName"]);
+            Assert.Equal("Pagination-地区5", helper.SelectPagination(parameter).Tables["地区"].Rows[0]["AreaName"]);
 
-            parameter.StrSqlSelectCondition = "WHERE AreaName = 'J2-无'";
+            parameter.StrSqlSelectCondition = "WHERE AreaName = 'Pagination-无'";
             DataSet none = common.SelectPagination(parameter);
             Assert.Empty(none.Tables["地区"].Rows);
             Assert.Null(none.ExtendedProperties["SelectRowCount"]);
         }
 
         [Fact]
-        public void J3_Page_ReturnsCountsAndThePageInOrder()
+        public void Page_ReturnsCountsAndThePageInOrder()
         {
             for (int i = 1; i <= 5; i++)
-                common.excsql("insert into T_sysButtonPower values ('J3', 'B" + i + "', '按钮" + i + "')", CommandType.Text);
+                common.excsql("insert into T_sysButtonPower values ('Page', 'B" + i + "', '按钮" + i + "')", CommandType.Text);
 
             int pagenum, totalnum;
             DataSet ds = common.Page(out pagenum, out totalnum, 2, 2, "T_sysButtonPower", "Button_Code desc");
@@ -131,11 +131,11 @@ namespace DAL.Tests
         }
 
         [Fact]
-        public void J4_Selectcity_ReturnsTheCityOrEmpty()
+        public void Selectcity_ReturnsTheCityOrEmpty()
         {
-            common.excsql("insert into T_baseAttem_Area values ('J4浦东', '上海')", CommandType.Text);
-            Assert.Equal("上海", common.Selectcity("J4浦东"));
-            Assert.Equal("", common.Selectcity("J4无此区"));
+            common.excsql("insert into T_baseAttem_Area values ('City浦东', '上海')", CommandType.Text);
+            Assert.Equal("上海", common.Selectcity("City浦东"));
+            Assert.Equal("", common.Selectcity("City无此区"));
         }
 
         [Fact]
@@ -144,14 +144,14 @@ namespace DAL.Tests
             DALBaseWareUnit dal = new DALBaseWareUnit();
             DataSet ds = dal.SelectBaseUnit();
             DataTable units = ds.Tables["T_base_Unit"];
-            units.Rows.Add("J0A", "新单位", "001");
-            DataRow ghost = units.Rows.Add("J0B", "幽灵", "002");
+            units.Rows.Add("RollA", "新单位", "001");
+            DataRow ghost = units.Rows.Add("RollB", "幽灵", "002");
             ghost.AcceptChanges();
             ghost["Unit_Name"] = "改了";
 
             Exception e = Assert.Throws<Exception>(() => dal.UpdateBaseWareUnit(ds));
             Assert.Contains("Concurrency", e.Message);
-            Assert.Empty(dal.SelectBaseUnit().Tables["T_base_Unit"].Select("Unit_Code = 'J0A'"));
+            Assert.Empty(dal.SelectBaseUnit().Tables["T_base_Unit"].Select("Unit_Code = 'RollA'"));
         }
 
         [Fact]

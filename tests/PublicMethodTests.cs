@@ -5,7 +5,7 @@ using Xunit;
 namespace DAL.Tests
 {
     /// <summary>
-    /// J19 输入检查:PublicMethod
+    /// 输入检查:PublicMethod
     /// </summary>
     public class PublicMethodTests
     {
